@@ -34,6 +34,7 @@ public class UIManagerInGame : MonoBehaviour {
 	public void StartMission(){
 		Mission.SetBool ("Start", false);	
 		Tutorial.SetActive(true);
+		TimerUpdate.keepcounting = true;
 		
 	}
 	
