@@ -227,7 +227,9 @@ public static class Game
 		move.target[1].position = new Vector3(0, 15, 0);
 		cam.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
 		cam.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-		new GameObject("Level Camera").AddComponent<Camera>().gameObject.AddComponent<CameraLevelChange>().MainCamera = cam;
+		GameObject intro = new GameObject("Level Camera") { tag = "MainCamera" };
+		intro.AddComponent<Camera>();
+		intro.AddComponent<CameraLevelChange>().MainCamera = cam;
 
 		Dictionary<char, List<GameObject>> tiles = new Dictionary<char, List<GameObject>>();
 		for (int row = 0; row < Layout.Length; row++)

@@ -237,10 +237,10 @@ public class Jobs : Play
 	{
 		Menu();
 		Do("click Yes");
-		Assert.Null(Camera.main);
+		Assert.Same(One<CameraLevelChange>().GetComponent<Camera>(), Camera.main);
 		Do("d", "wait 9");
 		Near(0, 1.1f, 0, At);
-		Assert.NotNull(Camera.main);
+		Assert.NotNull(Camera.main.GetComponent<CameraMove>());
 		Assert.Null(One<CameraLevelChange>());
 	}
 

@@ -102,7 +102,7 @@ public class Rules : Play
 		Assert.Null(GameObject.Find("LevelLabel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CameraLevelON"));
 		Do("click Restart");
-		Assert.NotNull(Camera.main);
+		Assert.NotNull(Camera.main.GetComponent<CameraMove>());
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ namespace UnityEngine
 			MethodInfo m = b.GetType().GetMethod(method, Any);
 			if (m == null) return;
 			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
-			catch (TargetInvocationException e) { Console.Error.WriteLine(b.GetType().Name + "." + method + ": " + e.InnerException); }
+			catch (TargetInvocationException e) { Console.Error.WriteLine(b.GetType().Name + "." + method + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
 		}
 
 		static List<MonoBehaviour> Behaviours()
