@@ -244,8 +244,7 @@ public static class Game
 				if (c == 't' || c == 'h') { g = Thing(c == 't' ? "TurnTrigger" : "HoleTrigger", "Untagged", at, new Vector3(0.6f, 3, 0.6f)); g.AddComponent<Animator>(); }
 				if (c == 'N') g = new GameObject("Point") { transform = { position = above } };
 				if (c == 'u') Cell("Cell", at + new Vector3(0, 15, 0));
-				if (c == 'U') g = Cell("Cell", at);
-				if (c == 'U') g.AddComponent<TurnCellScript>();
+				if (c == 'U') (g = Cell("Cell", at)).AddComponent<TurnCellScript>();
 				if (c == 'B') { g = Cell("Banana", at); g.AddComponent<Banana>(); g.AddComponent<Animator>(); }
 				if (c == 'R' || c == 'K') { g = Cell(c == 'R' ? "River" : "RiverCorner", at); g.AddComponent<Renderer>(); g.AddComponent<WaterFlow>(); }
 				if (c == 'K') g.AddComponent<RiverCorner>().FlowX = Tile;
