@@ -150,7 +150,7 @@ public class CameraMove : MonoBehaviour {
 
 			// During a lift ride the camera follows the player's height, offset by
 			// cameraInitialHeight minus playerheight, and keeps its x and z.
-			movement = new Vector3(transform.position.x,PlayerControl.PosY + cameraInitialHeight - Player.GetComponent<PlayerControl>().playerheight + 0,transform.position.z);
+			movement = new Vector3(transform.position.x,PlayerControl.PosY + cameraInitialHeight - Player.GetComponent<PlayerControl>().playerheight,transform.position.z);
 
 
 		}

@@ -32,7 +32,7 @@ public class FPS : MonoBehaviour
 		{
 			// display two fractional digits (f2 format)
 			float fps = accum/frames;
-			string format; format = String.Format("{0:F2} FPS",fps);
+			string format = String.Format("{0:F2} FPS",fps);
 			
 			
 			text.fontSize = 37;	

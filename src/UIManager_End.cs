@@ -18,7 +18,7 @@ public class UIManager_End : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Escape goes back to the menu, as ReStart does.
-			Application.LoadLevel("Menu");;
+			Application.LoadLevel("Menu");
 		}
 	}
 
