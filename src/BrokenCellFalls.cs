@@ -7,12 +7,12 @@ public class BrokenCellFalls : MonoBehaviour {
 	BoxCollider MyCol;
 	SphereCollider BrokeCol;
 	GameObject childGO;
-	GameObject childG1;
+	GameObject childBase;
 
 	// Use this for initialization
 	void Start () {
 
-		childG1 = transform.FindChild ("Blanco").gameObject;
+		childBase = transform.FindChild ("Blanco").gameObject;
 		MyCol = GetComponent <BoxCollider> ();
 	}
 	
@@ -46,7 +46,7 @@ public class BrokenCellFalls : MonoBehaviour {
 			
 			
 			
-			StartCoroutine(MyMethod());
+			StartCoroutine(RemoveAfterFall());
 			
 		}
 	}
@@ -61,7 +61,7 @@ public class BrokenCellFalls : MonoBehaviour {
 			if(child.name =="Blanco")
 			{
 				
-				child.renderer.material = childG1.renderer.material;
+				child.renderer.material = childBase.renderer.material;
 				
 			}
 			ColorPaint(child);
@@ -74,7 +74,7 @@ public class BrokenCellFalls : MonoBehaviour {
 	/// Turns off the "Collide" sphere after 1 second and destroys the cell 3 seconds later, 4
 	/// seconds after the player left.
 	/// </summary>
-	IEnumerator MyMethod() {
+	IEnumerator RemoveAfterFall() {
 		
 		yield return new WaitForSeconds(1);
 		
