@@ -25,8 +25,8 @@ public class LaunchRocket : MonoBehaviour {
 
 	void MoveTo(Vector3 target){
 		
-		Vector3 position = (target - transform.position).normalized;
-		transform.position = transform.position + position * rocketspeed* Time.deltaTime;
+		Vector3 direction = (target - transform.position).normalized;
+		transform.position = transform.position + direction * rocketspeed* Time.deltaTime;
 		
 		
 	}

@@ -42,9 +42,9 @@ public class PathFinding : MonoBehaviour {
 
 	void MoveTo(Vector3 positionaux){
 		
-		Vector3 position = (positionaux - transform.position).normalized;
+		Vector3 direction = (positionaux - transform.position).normalized;
 		transform.position = transform.position 
-			+ position * walkspeed * Time.deltaTime;
+			+ direction * walkspeed * Time.deltaTime;
 		
 		// Precision should be at least one frame's step (walkspeed × deltaTime), or the walker can
 		// jump past the point and never land within it.
